@@ -7,6 +7,8 @@ public class Loading : MonoBehaviour
 {
     private void Start()
     {
+        // A run that ended or paused left timeScale at 0, and it persists across scene loads.
+        Time.timeScale = 1;
         // Started by name string; renaming Loadingtomain silently breaks this.
         StartCoroutine("Loadingtomain");
     }
@@ -17,7 +19,7 @@ public class Loading : MonoBehaviour
 
     IEnumerator Loadingtomain()
     {
-        // Scaled time: a timeScale of zero stalls loading.
+        // Scaled time, so Start sets timeScale back to 1 first.
         yield return new WaitForSeconds(4f);
         SceneManager.LoadScene("MainMenu");
     }
