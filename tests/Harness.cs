@@ -37,8 +37,11 @@ public abstract class Harness : IDisposable
 	}
 
 	/// <summary>From the start, through the menu, into the level in the scenery.</summary>
-	protected void Play (int level, int environment = 1) =>
+	protected void Play (int level, int environment = 1)
+	{
+		Player.Start ();
 		Run ("wait 4", "tap MainMenu.OnPlayClick", "tap MainMenu.OnLevelSelection " + level, "tap MainMenu.OnEnvironmentSelection " + environment, "wait 4");
+	}
 
 	protected static bool Shown (string name) => GameObject.Find (name) != null;
 	/// <summary>A scene object by name, inactive ones too.</summary>

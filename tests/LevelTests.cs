@@ -70,6 +70,8 @@ public class LevelTests : Harness
 		Assert.True (Shown ("LevelOne") && Shown ("AttachEngineText") && Shown ("InstructionPanel") && Shown ("RaceBrakeButtons"));
 		Assert.Equal ("TrackOne", string.Join (" ", ShownOf (Tracks)));
 		Assert.True (Get<AudioSource> ("BackGroundMusic").isPlaying);
+		// Level 1 has no boarding: the handler throws at its lookup, which is logged, and play goes on.
+		Assert.Contains ("Error: NullReferenceException", Run ("tap PlayUI.LoadPassenger"));
 		Run ("tap PlayUI.OnPlayClick");
 		Assert.True (!Shown ("InstructionPanel") && Shown ("SliderHand") && !Shown ("LoadPassengerHand"));
 	}
