@@ -262,13 +262,13 @@ namespace UnityEngine
 			EndFrame ();
 		}
 
-		/// <summary>One frame: Update, then the coroutines whose wait is over, then the frame's end.</summary>
+		/// <summary>One frame: Update on started scripts, then the coroutines whose wait is over, then the frame's end.</summary>
 		public static void Frame ()
 		{
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Now += Time.deltaTime;
 			foreach (var s in Scripts ())
-				if (s.enabled && !s.destroyed && s.gameObject.activeInHierarchy)
+				if (s.enabled && s.started && !s.destroyed && s.gameObject.activeInHierarchy)
 					Send (s, "Update");
 			foreach (var c in Coroutines.ToList ())
 				if (Coroutines.Contains (c) && Now >= c.resumeAt - 1e-4)

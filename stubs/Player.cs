@@ -118,7 +118,7 @@ public static class Player
 	}
 
 	/// <summary>Prints what a player sees and hears: each active object under its parent, then the sky, the music, the prefs and the ads.</summary>
-	public static void Show ()
+	static void Show ()
 	{
 		Console.WriteLine ("Scene " + Engine.Scene + ", time scale " + Time.timeScale);
 		foreach (var go in Engine.All ().Where (g => g.activeInHierarchy)) {
