@@ -231,7 +231,8 @@ namespace UnityEngine
 		internal static IEnumerable<GameObject> Walk (GameObject go) =>
 			new[] { go }.Concat (go.transform.children.ToList ().SelectMany (t => Walk (t.gameObject)));
 
-		static List<MonoBehaviour> Scripts () =>
+		/// <summary>The scripts on active objects, in scene order.</summary>
+		internal static List<MonoBehaviour> Scripts () =>
 			All ().Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToList ();
 
 		public static void Reset ()

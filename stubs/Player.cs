@@ -2,7 +2,6 @@
 // typed commands, one a line on standard input, in frames of 0.02 s. Touch, the physics and the
 // screen are the commands; see the README.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -46,7 +45,7 @@ public static class Player
 				break;
 			case "press":
 			case "release":
-				var race = Scripts ().OfType<Race> ().FirstOrDefault ();
+				var race = Engine.Scripts ().OfType<Race> ().FirstOrDefault ();
 				if (race == null)
 					Console.WriteLine ("The throttle is not on the screen.");
 				else
@@ -70,13 +69,10 @@ public static class Player
 		Engine.EndFrame ();
 	}
 
-	static IEnumerable<MonoBehaviour> Scripts () =>
-		Engine.All ().Where (g => g.activeInHierarchy).SelectMany (g => g.GetComponents<MonoBehaviour> ());
-
 	/// <summary>Calls the handler as its button would, on the active object that holds the script.</summary>
 	static void Tap (string[] handler, object[] args)
 	{
-		var script = Scripts ().FirstOrDefault (s => s.GetType ().Name == handler [0]);
+		var script = Engine.Scripts ().FirstOrDefault (s => s.GetType ().Name == handler [0]);
 		var method = script?.GetType ().GetMethod (handler.Last ());
 		if (handler.Length != 2 || method == null || method.GetParameters ().Length != args.Length)
 			Console.WriteLine ("Nothing on the screen to tap for " + string.Join (".", handler) + " with " + args.Length + " argument(s).");
@@ -91,7 +87,7 @@ public static class Player
 	/// </summary>
 	static void Physics (string kind, string tag, int steps, string objectName)
 	{
-		var mover = objectName == null ? Scripts ().OfType<GamePlay> ().FirstOrDefault ()?.gameObject : GameObject.Find (objectName);
+		var mover = objectName == null ? Engine.Scripts ().OfType<GamePlay> ().FirstOrDefault ()?.gameObject : GameObject.Find (objectName);
 		if (mover == null) {
 			Console.WriteLine ("No active " + (objectName ?? "train") + ".");
 			return;
