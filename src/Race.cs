@@ -31,6 +31,8 @@ public class Race : MonoBehaviour, IPointerDownHandler,IPointerUpHandler
 	public void OnPointerUp(PointerEventData data) 
 	{
 		StopCoroutine ("Acceleration");
+		// Stop a brake still running from an earlier release, or two would lower the slider at once.
+		StopCoroutine ("Brake");
 		StartCoroutine("Brake");
 	}
 

@@ -106,6 +106,8 @@ public class LevelTests : Harness
 		Assert.Equal ((50f, "200"), (slider.value, speed.text));
 		Run ("release", "press", "wait 0.5");
 		Assert.Equal ((48f, "192"), (slider.value, speed.text));
+		Run ("release", "wait 0.5");
+		Assert.Equal ((46f, "184"), (slider.value, speed.text));
 	}
 
 	[Fact]
