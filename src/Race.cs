@@ -52,7 +52,7 @@ public class Race : MonoBehaviour, IPointerDownHandler,IPointerUpHandler
 			RaceBrakeSlider.value = RaceBrakeSlider.value - 1.0f;
 			// Reads back the shown speed, so SpeedText must hold a whole number, or int.Parse
 			// throws.
-			GetSpeed = int.Parse (SpeedText.text.ToString());
+			GetSpeed = int.Parse (SpeedText.text);
 			// At 0 the text snaps to "0"; above 0 it drops 4 per step, in line with the 1-unit
 			// slider step.
 			if (RaceBrakeSlider.value == 0) {

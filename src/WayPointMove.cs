@@ -45,9 +45,8 @@ public class WayPointMove : MonoBehaviour {
 	{
 		Vector3 targetPoint = waypoint[currentWaypoint].position;
 
-		Vector3 targetPointUbdated = transform.position;
 		// Moves on the horizontal plane only, so target height differences are ignored.
-		targetPoint.y = targetPointUbdated.y;
+		targetPoint.y = transform.position.y;
 		Vector3 moveDirection = targetPoint - transform.position;
 		// Within 0.5 units counts as arrived; curTime 0 marks "not yet timing", so the pause
 		// starts on the first arrival frame.
