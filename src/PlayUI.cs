@@ -27,7 +27,7 @@ public class PlayUI : MonoBehaviour
 
 	public GameObject RaceBrakeButtons;
 	public GameObject ChangeCamBtn;
-	int i,j,k;
+	int camIndex,soundIndex,musicIndex;
 	public GameObject TrackOne;
 	public GameObject TrackTwo;
 	public GameObject TrackThree;
@@ -436,27 +436,28 @@ public class PlayUI : MonoBehaviour
 	//Sound for stations
 	void SetStationSound(int Station)
 	{
-		// The upper bound is exclusive, so j is 0, 1 or 2 and StationSound needs at least 3 clips.
+		// The upper bound is exclusive, so soundIndex is 0, 1 or 2 and StationSound needs at least 3
+		// clips.
 		// A station number other than 1, 2, 3 or 5 plays nothing.
-		j = Random.Range (0, 3);
+		soundIndex = Random.Range (0, 3);
 		if (Station == 1) {
-			StationOneAnnouncement.clip = StationSound [j];
+			StationOneAnnouncement.clip = StationSound [soundIndex];
 			StationOneAnnouncement.Play ();
 		}
 
 		else if (Station == 2) {
-			StationTwoAnnouncement.clip = StationSound [j];
+			StationTwoAnnouncement.clip = StationSound [soundIndex];
 			StationTwoAnnouncement.Play ();
 		} 
 		   
 		else if (Station == 3) {
-			StationThreeAnnouncement.clip = StationSound [j];
+			StationThreeAnnouncement.clip = StationSound [soundIndex];
 			StationThreeAnnouncement.Play ();
 
 		} 
 
 		else if (Station == 5) {
-			StationFiveAnnouncement.clip = StationSound [j];
+			StationFiveAnnouncement.clip = StationSound [soundIndex];
 			StationFiveAnnouncement.Play ();
 		}
 
@@ -467,8 +468,8 @@ public class PlayUI : MonoBehaviour
 	void SetBgMusic()
 	{
 		// Picks index 0 or 1, so BackGroundMusics needs at least 2 clips.
-		k = Random.Range(0,2);
-		BackGroundMusic.clip = BackGroundMusics[k];
+		musicIndex = Random.Range(0,2);
+		BackGroundMusic.clip = BackGroundMusics[musicIndex];
 		BackGroundMusic.Play();
 	}
 
@@ -477,23 +478,23 @@ public class PlayUI : MonoBehaviour
 	public void OnChangeCamView()
 	{
 		 
-		if (i==0)
+		if (camIndex==0)
 		{
 			GameObject.Find("CockpitCam").gameObject.GetComponent<Camera>().enabled = false;
 			GameObject.Find("OrbitCam").gameObject.GetComponent<Camera>().enabled = true;
-			i++;
+			camIndex++;
 		}
-		else if (i==1)
+		else if (camIndex==1)
 		{
 			GameObject.Find("OrbitCam").gameObject.GetComponent<Camera>().enabled = false;
 			GameObject.Find("PassengerViewCam").gameObject.GetComponent<Camera>().enabled = true;
-			i++;
+			camIndex++;
 		}
-		else if (i==2)
+		else if (camIndex==2)
 		{
 			GameObject.Find("PassengerViewCam").gameObject.GetComponent<Camera>().enabled = false;
 			GameObject.Find("CockpitCam").gameObject.GetComponent<Camera>().enabled = true;
-			i=0;
+			camIndex=0;
 		}
 	}
 

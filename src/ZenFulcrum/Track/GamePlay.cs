@@ -15,11 +15,11 @@ namespace ZenFulcrum.Track
 
 		public GameObject CockpitCam,OrbitCam,PassengerViewCam;
 		/// <summary>
-		/// i selects the active camera (0 cockpit, 1 orbit, 2 passenger). j counts physics steps
-		/// spent inside the stop trigger.
+		/// camIndex selects the active camera (0 cockpit, 1 orbit, 2 passenger). stopSteps counts
+		/// physics steps spent inside the stop trigger.
 		/// </summary>
-		int i = 0;
-		int j = 0;
+		int camIndex = 0;
+		int stopSteps = 0;
 
 		public GameObject LevelCompletePanel,LevelFailPanel,InstructionPanel,PlayButton;
 		public GameObject SpeedLimitText;
@@ -39,25 +39,25 @@ namespace ZenFulcrum.Track
 
 		/// <summary>
 		/// Cycles cockpit, orbit, passenger, then back to cockpit. Assumes only the cockpit camera
-		/// is active while i is 0.
+		/// is active while camIndex is 0.
 		/// </summary>
 		public void OnChangeCamView()
 		{
-			if (i == 0) { 
+			if (camIndex == 0) { 
 				CockpitCam.SetActive (false);
 				OrbitCam.SetActive (true);
-				i++;
+				camIndex++;
 			}
-			else if (i == 1)
+			else if (camIndex == 1)
 			{
 				OrbitCam.SetActive (false);
 				PassengerViewCam.SetActive (true);
-				i++;
+				camIndex++;
 			}
-			else if (i == 2) {
+			else if (camIndex == 2) {
 				PassengerViewCam.SetActive (false);
 				CockpitCam.SetActive (true);
-				i = 0;
+				camIndex = 0;
 			}
 		}
 
@@ -67,7 +67,7 @@ namespace ZenFulcrum.Track
 				// The stop point only counts after more than 100 physics steps inside it, so
 				// rolling through does not complete the level. At Unity's default 0.02 s fixed
 				// step that is just over two seconds.
-				if (j > 100) {
+				if (stopSteps > 100) {
 					
 					Debug.Log ("Complete");
 
@@ -91,7 +91,7 @@ namespace ZenFulcrum.Track
 						UnlockLevels ();
 					} 
 				}
-				j++;
+				stopSteps++;
 			}
 		}
 			
